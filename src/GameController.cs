@@ -20,7 +20,7 @@ public class GameController : MonoBehaviour {
         GameObject mCar = Instantiate(App.MgrResource.Load(mCarName, ResourceRoot.Root), StartTs.position, Quaternion.identity) as GameObject;
         GameObject mAutoCar1 = Instantiate(App.MgrResource.Load(getAutoCarName(mUsedCarName), ResourceRoot.Root), StartTs.position, Quaternion.identity) as GameObject;
         GameObject mAutoCar2 = Instantiate(App.MgrResource.Load(getAutoCarName(mUsedCarName), ResourceRoot.Root), StartTs.position, Quaternion.identity) as GameObject;
-        if (mCar.GetComponent<FloatingObject>() && SceneNum == 1)
+        if (mCar.GetComponent<FloatingObject>() && SceneNum == 0)
         {
             Destroy(mCar.GetComponent<FloatingObject>());
             Destroy(mAutoCar1.GetComponent<FloatingObject>());
