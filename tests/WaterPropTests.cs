@@ -50,8 +50,8 @@ public class WaterPropTests : GameTest
     static Vector3 At(float x, float y = 0) => new Vector3(x, y, 0);
     static Collider2D Col(Object o) => (o as GameObject ?? ((Component)o).gameObject).GetComponent<Collider2D>();
     static void In(Object a, Object b) => Host.BeginContact(Col(a), Col(b));
-    static void Out(Object a, Object b) => Host.EndContact(Col(a), Col(b));
-    static void Re(Object a, Object b) { Out(a, b); In(a, b); }
+    static void Leave(Object a, Object b) => Host.EndContact(Col(a), Col(b));
+    static void Re(Object a, Object b) { Leave(a, b); In(a, b); }
     static float Ang(Component c) { float a = c.transform.eulerAngles.z; return a > 180 ? a - 360 : a; }
     static AudioClip Clip(string n) => Resources.Load<AudioClip>("Audio/" + n);
     static int Count(string p) => Sounds.Count(s => s.StartsWith(p));
@@ -86,8 +86,8 @@ public class WaterPropTests : GameTest
         Wait(1.1f);
         Assert.True(r1 > 0 && r2 < r1 && ac.CarBody.velocity.x > r2);
 
-        Out(water, cp);
-        Out(water, ac);
+        Leave(water, cp);
+        Leave(water, ac);
         Assert.True(cp.LandAngleSumlate && ac.LandAngleSumlate);
         Assert.Equal(new Vector2(0, -0.4f), rb.centerOfMass);
         Assert.Equal(new Vector2(0, -0.4f), ac.CarBody.centerOfMass);
@@ -133,7 +133,7 @@ public class WaterPropTests : GameTest
         In(full, truck);
         Assert.True(ps.isPlaying);
         Assert.Equal(1, Played("water_splash_4"));
-        Out(full, truck);
+        Leave(full, truck);
         Assert.True(ps.isStopped);
 
         var fall = Make("Fall", typeof(SpriteRenderer), typeof(WaterFullAudio));
@@ -182,7 +182,7 @@ public class WaterPropTests : GameTest
         In(pool, box);
         Wait(0.5f);
         float vy = box.velocity.y;
-        Out(pool, box);
+        Leave(pool, box);
         Wait(0.5f);
         Assert.True(vy > 9);
         Assert.Equal(vy, box.velocity.y);
@@ -199,10 +199,10 @@ public class WaterPropTests : GameTest
         full.GetComponent<WaterFull>().Ps = ps;
         In(full, far);
         In(full, near);
-        Out(full, near);
+        Leave(full, near);
         Assert.True(ps.isPlaying);
         Assert.Equal(0, Played("water_splash_4"));
-        Out(full, far);
+        Leave(full, far);
         Assert.True(ps.isStopped);
     }
 
@@ -392,14 +392,14 @@ public class WaterPropTests : GameTest
         Host.Step();
         Assert.Equal(0, cam._Zoffset);
         Assert.Equal(1, cam.ZSmooth);
-        Out(sky, cp);
+        Leave(sky, cp);
         Assert.Equal(85, cp.reviseMaxAngel);
         Assert.Equal(2, cam.ZSmooth);
 
         In(hill, ac);
         Wait(3.5f);
         Assert.Equal(AutoCarMoveState.Normal, ac.carmovestate);
-        Out(hill, ac);
+        Leave(hill, ac);
         Assert.Equal(AutoEnviormentState.Land, ac.enviormentstate);
         Host.Step();
         Assert.Equal(AutoCarMoveState.LeftMove, ac.carmovestate);
