@@ -11,11 +11,5 @@ namespace UnityEngine
         {
             mInts[name] = value;
         }
-
-        public int GetInteger(string name)
-        {
-            int value;
-            return mInts.TryGetValue(name, out value) ? value : 0;
-        }
     }
 }

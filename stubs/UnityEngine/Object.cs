@@ -64,7 +64,6 @@ namespace UnityEngine
             else Engine.DestroyLater(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj) { Engine.Destroy(obj); }
 
         public static Object Instantiate(Object original)
         {

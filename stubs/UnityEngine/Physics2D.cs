@@ -119,7 +119,7 @@ namespace UnityEngine
 
         static void Deliver(Collider2D to, Collider2D other, bool trigger, string message)
         {
-            object arg = trigger ? (object)other : new Collision2D(to, other);
+            object arg = trigger ? (object)other : new Collision2D(other);
             to.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
         }
     }

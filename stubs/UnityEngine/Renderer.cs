@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public int sortingOrder;
-        public string sortingLayerName = "Default";
 
         static readonly List<Renderer> sShown = new List<Renderer>(); // reported visible last time
         static int sPass;

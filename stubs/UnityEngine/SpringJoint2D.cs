@@ -5,6 +5,5 @@ namespace UnityEngine
     {
         public float frequency = 1f;
         public float distance = 1f;
-        public Rigidbody2D connectedBody;
     }
 }
