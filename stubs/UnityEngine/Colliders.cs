@@ -4,12 +4,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-
-        // The body this collider moves with: a Rigidbody2D on its object or the nearest parent.
-        public Rigidbody2D attachedRigidbody
-        {
-            get { return GetComponentInParent<Rigidbody2D>(); }
-        }
     }
 
     public class CircleCollider2D : Collider2D

@@ -27,7 +27,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
 
         public void SendMessage(string methodName) { mGameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { mGameObject.SendMessage(methodName, value); }

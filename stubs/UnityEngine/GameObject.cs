@@ -135,16 +135,6 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = mTransform; t != null; t = t.mParent)
-            {
-                T found = t.mGameObject.GetComponent<T>();
-                if (found != null) return found;
-            }
-            return default(T);
-        }
-
         public void SendMessage(string methodName)
         {
             Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver);

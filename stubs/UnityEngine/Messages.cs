@@ -71,11 +71,6 @@ namespace UnityEngine
             if (r is IEnumerator e && !Object.IsNull(target)) target.StartCoroutine(e);
         }
 
-        internal static bool Has(MonoBehaviour target, string name)
-        {
-            return FindHandler(target.GetType(), name, null, false) != null;
-        }
-
         // SendMessage: every script on an active object gets the call.
         internal static void Send(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
         {
