@@ -1,14 +1,35 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Plays the clips under ResourceRoot.AudioRoot. Play keeps one source per name, MultPlay lets
 /// copies overlap; a source that has ended is destroyed, so a caller holding it sees null.
+/// A new scene stops the looping sounds still playing (each scene starts its own music);
+/// sounds that do not loop play out.
 /// </summary>
 public class MgrAudio : MonoBehaviour
 {
     private Dictionary<string, AudioSource> mNamed = new Dictionary<string, AudioSource>();
     private List<AudioSource> mSources = new List<AudioSource>();
+
+    private void Awake()
+    {
+        SceneManager.sceneLoaded += OnSceneLoaded;
+    }
+
+    private void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+    }
+
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        foreach (KeyValuePair<string, AudioSource> named in new List<KeyValuePair<string, AudioSource>>(mNamed))
+        {
+            if (named.Value != null && named.Value.loop && named.Value.isPlaying) Stop(named.Key);
+        }
+    }
 
     public AudioSource Play(string name, bool loop, float volume, float pitch)
     {

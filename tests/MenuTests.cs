@@ -192,7 +192,7 @@ public class MenuTests : GameTest
 public class ManagerTests : GameTest
 {
     [Fact]
-    public void MgrAudio_OneSourcePerNameMultPlayOverlapsEndedAndStoppedGo()
+    public void MgrAudio_OneSourcePerNameMultPlayOverlapsEndedStoppedAndLeftLoopsGo()
     {
         MgrAudio a = App.MgrAudio;
         AudioSource s = a.Play("truck_pass", false);
@@ -210,8 +210,10 @@ public class ManagerTests : GameTest
         Assert.True(loop.isPlaying);
         a.Stop("loop4_you-got-this");
         Assert.True(loop == null);
-        a.Play("truck_pass", false);
+        AudioSource shot = a.Play("truck_pass", false), music = a.Play("loop9_you-got-this", true);
         Assert.Equal(2, Played("truck_pass"));
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Start");
+        Assert.True(music == null && shot.isPlaying);
     }
 
     [Fact]
