@@ -70,7 +70,7 @@ public class PropTests : GameTest
     {
         var f = Kid(car, "Fire", typeof(ParticleSystem), typeof(MaxFire));
         f.GetComponent<MaxFire>().Ps = new[] { Ps(f) };
-        return new[] { f, Kid(car, "Puff", typeof(ParticleSystem), typeof(Renderer), typeof(PaoPaoFire)) };
+        return new[] { f, Kid(car, "Puff", typeof(ParticleSystem), typeof(PaoPaoFire)) };
     }
 
     [Fact]
@@ -84,7 +84,7 @@ public class PropTests : GameTest
         var zone = Prop("Zone", 0, true).AddComponent<Stone>();
         zone.StoneRigiBodys.Add(rock);
         zone.SnowTws.Add(snow);
-        var ps = Ps(Make("SnowPs", typeof(ParticleSystem), typeof(Renderer), typeof(SnowShows)));
+        var ps = Ps(Make("SnowPs", typeof(ParticleSystem), typeof(SnowShows)));
         Host.Step();
         In(zone, Body("AutoWheel"));
         Assert.False(rock.isKinematic || K(zone).enabled);
@@ -110,6 +110,7 @@ public class PropTests : GameTest
         pickup.circleModel = Host.MakePrefab(() => new GameObject("Star", typeof(SpriteRenderer), typeof(CircleCollider2D)));
         var fire = Prop("Fire", 4, true, typeof(FinallyParticleUse));
         var fps = Ps(Kid(fire, "Fw", typeof(ParticleSystem)));
+        fps.loop = false; fps.duration = 1;
         Host.Step();
         for (int i = 0; i < 2; i++) { Hit(balloon, truck); Hit(fire, truck); }
         Assert.True(Count("magic-hit") == 1 && Count("fireworks") == 1 && fps.isPlaying);
@@ -129,6 +130,9 @@ public class PropTests : GameTest
         Assert.InRange(ring.GetChild(5).position.magnitude, 8, 12);
         Wait(2);
         Assert.True(pickup == null && ring.childCount == 0);
+        Assert.True(fps.isStopped);
+        Hit(fire, Body("AutoPlayer", 9));
+        Assert.True(Count("fireworks") == 2 && fps.isPlaying);
     }
 
     [Fact]
@@ -293,8 +297,8 @@ public class PropTests : GameTest
         var ta = light.GetComponent<TweenAlpha>();
         ta.enabled = light.GetComponent<TweenScale>().enabled = false;
         ta.duration = 0.5f;
-        var vol = Ps(Make("Volcano", typeof(ParticleSystem), typeof(Renderer), typeof(FireMoutainMaterial)));
-        var order = Make("Order", typeof(ParticleSystem), typeof(Renderer)).AddComponent<ParTicleShowOrder>();
+        var vol = Ps(Make("Volcano", typeof(ParticleSystem), typeof(FireMoutainMaterial)));
+        var order = Make("Order", typeof(ParticleSystem)).AddComponent<ParTicleShowOrder>();
         order.Order = 7;
         var wheels = Prop("Wheels", 0, true, typeof(CarWheels));
         var rim = Barrel("Rim");
@@ -323,7 +327,7 @@ public class PropTests : GameTest
     {
         var cp = Player();
         var f = Fires(cp);
-        var dust = Kid(cp, "Dust", typeof(CircleCollider2D), typeof(ParticleSystem), typeof(Renderer), typeof(CarMoveParticle));
+        var dust = Kid(cp, "Dust", typeof(CircleCollider2D), typeof(ParticleSystem), typeof(CarMoveParticle));
         K(dust).isTrigger = true;
         var ground = Body("Ground", 10);
         var rf = Fires(Rival());

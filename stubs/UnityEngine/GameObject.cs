@@ -74,10 +74,12 @@ namespace UnityEngine
         {
             if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform))
                 throw new ArgumentException("AddComponent: cannot add " + type);
+            if (type == typeof(ParticleSystemRenderer) && GetComponent(type) != null) return GetComponent(type); // one a system
             Component c = (Component)Activator.CreateInstance(type, true);
             c.mGameObject = this;
             mComponents.Add(c);
             Engine.ComponentAdded(c);
+            if (c is ParticleSystem) AddComponent(typeof(ParticleSystemRenderer)); // a system comes with its renderer
             return c;
         }
 
