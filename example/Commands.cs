@@ -1,5 +1,5 @@
 // The example's commands: the player's and the world's side of Unity (time, taps, drags, finger
-// touches, contacts) read as text lines, with scene loads and sounds printed as they happen.
+// touches, contacts, speeds) read as text lines, with scene loads and sounds printed as they happen.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -99,11 +99,21 @@ public static class Commands
                     output.WriteLine(second.name + (a[0] == "enter" ? " touches " : " leaves ") + first.name);
                     break;
                 }
+                case "speed":
+                {
+                    Vector2 v = new Vector2(Num(a, a.Length - 2), Num(a, a.Length - 1));
+                    GameObject go = Find(new ArraySegment<string>(a, 0, a.Length - 2).ToArray(), 1);
+                    Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+                    if (body == null) throw new CommandError(go.name + " has no body");
+                    body.velocity = v;
+                    output.WriteLine(go.name + " speed " + Text(body.velocity));
+                    break;
+                }
                 case "show":
                     Show(Find(a, 1), output);
                     break;
                 default:
-                    output.WriteLine("error: unknown command " + a[0] + " (wait, click, drag, touch, lift, enter, exit, show, quit)");
+                    output.WriteLine("error: unknown command " + a[0] + " (wait, click, drag, touch, lift, enter, exit, speed, show, quit)");
                     break;
             }
         }
@@ -122,7 +132,7 @@ public static class Commands
     static float Num(string[] a, int i)
     {
         float v;
-        if (i >= a.Length || !float.TryParse(a[i], NumberStyles.Float, CultureInfo.InvariantCulture, out v))
+        if (i < 1 || i >= a.Length || !float.TryParse(a[i], NumberStyles.Float, CultureInfo.InvariantCulture, out v))
             throw new CommandError(a[0] + ": number expected");
         return v;
     }

@@ -250,7 +250,7 @@ public static class Scenes
         clouds.RightBorder = new float[] { 12, 12 };
     }
 
-    // A race level running right from x -125: start, photo zone at -100, finish at -60.
+    // A race level running right from x -125: start, photo zones at -100 and -80, finish at -60.
     static void Level(bool free, int sceneNum)
     {
         MainCamera(LevelStartX).AddComponent<CameraFollowCar>().moveSmokeColor = new Color(0.6f, 0.5f, 0.4f, 1);
@@ -266,12 +266,15 @@ public static class Scenes
         game.SceneNum = sceneNum;
         Obj("SceneLock").AddComponent<SceneIsLock>().SceneIsFree = free;
 
-        var zone = Sprite("PhotoZone", null, -100, 0);
-        Scale(zone, Vector3.one, new Vector3(1.2f, 1.2f, 1), 0.5f, false);
-        var zoneCollider = zone.AddComponent<BoxCollider2D>();
-        zoneCollider.size = new Vector2(1, 12);
-        zoneCollider.isTrigger = true;
-        zone.AddComponent<TakePictureCamera>();
+        foreach (var (name, x) in new[] { ("PhotoZone", -100f), ("PhotoZone2", -80f) })
+        {
+            var zone = Sprite(name, null, x, 0);
+            Scale(zone, Vector3.one, new Vector3(1.2f, 1.2f, 1), 0.5f, false);
+            var zoneCollider = zone.AddComponent<BoxCollider2D>();
+            zoneCollider.size = new Vector2(1, 12);
+            zoneCollider.isTrigger = true;
+            zone.AddComponent<TakePictureCamera>();
+        }
 
         var finish = Obj("Finish", null, -60, 0);
         var finishCollider = finish.AddComponent<BoxCollider2D>();
