@@ -35,7 +35,7 @@ public class AddSpeeed : MonoBehaviour {
                     mGmlist.Add(other.gameObject);
                 }
 
-                gm.AddRelativeForce(transform.right * Force * mass);
+                gm.AddForce(transform.right * Force * mass);
             }
 
             if (gm.velocity.x <= -5 && speeddir == SpeedDir.RightToLeft)
@@ -46,9 +46,14 @@ public class AddSpeeed : MonoBehaviour {
                     App.MgrAudio.MultPlay("engine_rev", 1f, 1f);
                     mGmlist.Add(other.gameObject);
                 }
-                gm.AddRelativeForce(-transform.right * Force * mass);
+                gm.AddForce(-transform.right * Force * mass);
             }
         }
 
+    }
+
+    private void OnTriggerExit2D(Collider2D other)
+    {
+        mGmlist.Remove(other.gameObject);
     }
 }

@@ -636,7 +636,7 @@ public class AutoCar : MonoBehaviour
             {
                 if (angle > -55)
                 {
-                    CarBody.AddTorque(-15);
+                    CarBody.AddTorque(15);
                 }
                 else
                 {
@@ -695,7 +695,7 @@ public class AutoCar : MonoBehaviour
                         // Once set, NiuXihsu stays 0.5 for the rest of this car's life, lowering
                         // both the -80 cap and the inverted push.
                         NiuXihsu = 0.5f;
-                        CarBody.AddTorque(-15);
+                        CarBody.AddTorque(15);
                     }
                     else
                     {

@@ -818,7 +818,7 @@ public class CarParent : MonoBehaviour
             {
                 if (angle > -55)
                 {
-                    CarBody.AddTorque(-15);
+                    CarBody.AddTorque(15);
                 }
                 else
                 {
@@ -869,7 +869,7 @@ public class CarParent : MonoBehaviour
                 {
                     NiuXihsu = 0.7f;
                     UpXishu = 0.7f;
-                    CarBody.AddTorque(-15);
+                    CarBody.AddTorque(15);
                 }
                 else
                 {

@@ -54,17 +54,17 @@ public class DragCar : MonoBehaviour
         }
         else
         {
-            // A release past Border snaps the row to x = ±6 with a tween.
+            // A release past Border snaps the row to x = ±Border with a tween.
             if (mTargetTs.position.x > mDragcars.Border || mTargetTs.position.x < -mDragcars.Border)
             {
                 mTp.from = mTargetTs.position;
                 if (mTargetTs.position.x > 6f)
                 {
-                    mTp.to = new Vector3(6, 0, 0);
+                    mTp.to = new Vector3(mDragcars.Border, 0, 0);
                 }
                 else
                 {
-                    mTp.to = new Vector3(-6, 0, 0);
+                    mTp.to = new Vector3(-mDragcars.Border, 0, 0);
                 }
                 mTp.ResetToBeginning();
                 mTp.PlayForward();

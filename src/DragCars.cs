@@ -162,7 +162,7 @@ public class DragCars : MonoBehaviour {
             Cars[CarId].GetComponent<Rigidbody2D>().AddForce(Vector2.up * 30, ForceMode2D.Impulse);
             IdList.Add(CarId);
         }
-        else
+        else if (IdList.Count < Cars.Length)
         {
             CarUp();
         }

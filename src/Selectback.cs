@@ -64,17 +64,17 @@ public class Selectback : MonoBehaviour {
 
     void OnDragEnd()
     {
-        if(transform.position.x > 9.5f )
+        if(transform.position.x > Border )
         {
             mTp.from = transform.position;
-            mTp.to = new Vector3(9.5f, 0, 0);
+            mTp.to = new Vector3(Border, 0, 0);
             mTp.ResetToBeginning();
             mTp.PlayForward();
         }
-        else if(transform.position.x < -9.5f)
+        else if(transform.position.x < -Border)
         {
             mTp.from = transform.position;
-            mTp.to = new Vector3(-9.5f, 0, 0);
+            mTp.to = new Vector3(-Border, 0, 0);
             mTp.ResetToBeginning();
             mTp.PlayForward();
         }

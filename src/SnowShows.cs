@@ -38,6 +38,7 @@ public class SnowShows : MonoBehaviour {
                     // Assumes the wait lasted exactly 0.1 s; with Audiotime 1.7 that gives 17
                     // ticks of the intro sound.
                     timer += 0.1f;
+                    volum = 1;
                     if (timer <= Audiotime)
                     {
                         App.MgrAudio.Play(BegionAudio, 0.8f);

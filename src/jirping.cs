@@ -94,6 +94,7 @@ public class jirping : MonoBehaviour
 
         yield return new WaitForSeconds(1f);
         image.mainTexture = null;
+        if (!ShowUiTexturesList.Exists(u => u.mainTexture == mTexture)) Destroy(mTexture);
         kunag.SetActive(false);
         mTp.duration = 0.2f;
         mTp.PlayReverse();

@@ -98,6 +98,10 @@ public class MenuTests : GameTest
         Assert.Equal(6, Find("Cars").transform.position.x, 3);
         Do("wait 1");
         Assert.Contains(Find<DragCars>("Cars").Cars, c => c.GetComponent<Rigidbody2D>().velocity.y > 0);
+        var row = Find<DragCars>("Cars");
+        row.Cars = row.Cars.Take(1).ToArray();
+        Do("wait 3");
+        Assert.True(row.Cars[0].GetComponent<Rigidbody2D>().velocity.y > 0);
     }
 
     [Theory]

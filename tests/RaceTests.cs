@@ -61,6 +61,10 @@ public class RaceTests : GameTest
         Do("lift", "exit Ground WheelTriggerLeft", "wait 0.02");
         Assert.False(p.BackWheelInland);
         Assert.True(p.ForeWheelInland);
+        var bodies = Rivals().Select(a => a.CarBody).Append(p.CarBody).ToList();
+        bodies.ForEach(b => { b.transform.rotation = Quaternion.Euler(0, 0, -30); b.angularVelocity = 0; });
+        Do("wait 0.02");
+        Assert.All(bodies, b => Assert.True(b.angularVelocity > 0));
     }
 
     [Fact]

@@ -341,13 +341,14 @@ public class WaterPropTests : GameTest
         var pad = Zone(typeof(AddSpeeed));
         var fast = Truck(vx: 6);
         fast.mass = 15;
+        fast.transform.rotation = Quaternion.Euler(0, 0, 30);
         var slow = Truck("AutoPlayer", 9, vx: 4);
         var back = Truck(vx: -6);
         In(pad, fast);
         In(pad, slow);
         In(pad, back);
         Wait(1);
-        Assert.True(fast.velocity.x > 6.6f);
+        Assert.True(fast.velocity.x > 6.6f && fast.velocity.y == 0);
         Assert.Equal(4, slow.velocity.x);
         Assert.Equal(-6, back.velocity.x);
         Assert.Equal(1, Played("engine_rev"));
