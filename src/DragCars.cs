@@ -25,7 +25,7 @@ public class DragCars : MonoBehaviour {
 
         mTp = GetComponent<TweenPosition>();
         //检测是否16:10 16:9
-        if ((float)Camera.main.aspect > 1.7f)
+        if (Camera.main.aspect > 1.7f)
         {
             transform.position = new Vector3(5.5f, 0, 0);
         }

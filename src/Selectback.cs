@@ -14,7 +14,7 @@ public class Selectback : MonoBehaviour {
         App.MgrAudio.Play("loop10_you-got-this", true, 1f, 1f);
         mDg = GetComponent<DragObject>();
         mTp = GetComponent<TweenPosition>();
-        if ((float)Camera.main.aspect > 1.7f)
+        if (Camera.main.aspect > 1.7f)
         {
             gameObject.transform.position = new Vector3(7.5f,0, 0);
         }

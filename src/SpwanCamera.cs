@@ -17,7 +17,7 @@ public class SpwanCamera : MonoBehaviour {
         for(int i = 0; i < count; i++)
         {
             int index = UnityEngine.Random.Range(0, CamreaTss.Count);
-            GameObject go=Instantiate(CameraPrefab, CamreaTss[index].position, Quaternion.identity) as GameObject;
+            GameObject go=Instantiate(CameraPrefab, CamreaTss[index].position, Quaternion.identity);
             go.transform.parent = transform;
             CamreaTss.RemoveAt(index);
         }
