@@ -401,8 +401,7 @@ public class AutoCar : MonoBehaviour
 
     private float GetDistance()
     {
-        float distance = transform.position.x - mCpTs.position.x;
-        return distance;
+        return transform.position.x - mCpTs.position.x;
     }
 
     protected virtual void BreakDown()

@@ -538,8 +538,7 @@ public class CarParent : MonoBehaviour
     /// <returns></returns>
     protected float CarPos2ScreenPos()
     {
-        float screenPos = Camera.main.WorldToScreenPoint(transform.position).x;
-        return screenPos;
+        return Camera.main.WorldToScreenPoint(transform.position).x;
     }
 
     /// <summary>
