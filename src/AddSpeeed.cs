@@ -17,16 +17,16 @@ public class AddSpeeed : MonoBehaviour {
     {
         if (other.CompareTag("Player")||other.CompareTag("AutoPlayer"))
         {
-            Rigidbody2D gm = other.GetComponent<Rigidbody2D>();
+            Rigidbody2D body = other.GetComponent<Rigidbody2D>();
             //车辆质量越大 加速力度越大 最多为原力度
             float mass;
-            mass = gm.mass / 15f;
+            mass = body.mass / 15f;
             if (mass >= 1)
             {
                 mass = 1;
             }
 
-            if (gm.velocity.x >= 5 && speeddir == SpeedDir.LeftToRight)
+            if (body.velocity.x >= 5 && speeddir == SpeedDir.LeftToRight)
             {
                 if (other.GetComponent<Renderer>().isVisible && !mGmlist.Contains(other.gameObject))
                 {
@@ -35,10 +35,10 @@ public class AddSpeeed : MonoBehaviour {
                     mGmlist.Add(other.gameObject);
                 }
 
-                gm.AddForce(transform.right * Force * mass);
+                body.AddForce(transform.right * Force * mass);
             }
 
-            if (gm.velocity.x <= -5 && speeddir == SpeedDir.RightToLeft)
+            if (body.velocity.x <= -5 && speeddir == SpeedDir.RightToLeft)
             {
                 if (other.GetComponent<Renderer>().isVisible && !mGmlist.Contains(other.gameObject))
                 {
@@ -46,7 +46,7 @@ public class AddSpeeed : MonoBehaviour {
                     App.MgrAudio.MultPlay("engine_rev", 1f, 1f);
                     mGmlist.Add(other.gameObject);
                 }
-                gm.AddForce(-transform.right * Force * mass);
+                body.AddForce(-transform.right * Force * mass);
             }
         }
 

@@ -472,12 +472,12 @@ public class AutoCar : MonoBehaviour
     {
 
         // Maps 0..360 degrees to -180..180, e.g. 350 becomes -10.
-        float offset = transform.localEulerAngles.z;
-        if (offset > 180)
+        float angle = transform.localEulerAngles.z;
+        if (angle > 180)
         {
-            offset -= 360;
+            angle -= 360;
         }
-        return offset;
+        return angle;
     }
     //超过一定角度破平
 

@@ -7,7 +7,7 @@ public class TakePictureCamera : MonoBehaviour
 {
     public TweenScale mTs;
 
-    private int i;
+    private int mShotCount;
 
     private void Start()
     {
@@ -17,11 +17,11 @@ public class TakePictureCamera : MonoBehaviour
     {
         if (other.CompareTag("Player")|| other.CompareTag("Wheel"))
         {
-            if (i>0)
+            if (mShotCount>0)
             {
                 return;
             }
-            i += 1;
+            mShotCount += 1;
             GetComponent<Collider2D>().enabled = false;
 
             foreach (SpriteRenderer childfalg in GetComponentsInChildren<SpriteRenderer>())

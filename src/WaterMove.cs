@@ -53,7 +53,7 @@ public class WaterMove : MonoBehaviour
                 {
                     CarBody.AddForce(Vector2.right * Smooth);
                 }
-                GetAngel(30);
+                TurnToAngle(30);
             }
             else if (CarP.carmovestate == CarMoveState.LeftMove)
             {
@@ -62,12 +62,12 @@ public class WaterMove : MonoBehaviour
                 {
                     CarBody.AddForce(Vector2.right * -Smooth);
                 }
-                GetAngel(-30);
+                TurnToAngle(-30);
             }
             else
             {
                 CarBody.centerOfMass = CarP.DefaultCenter;
-                GetAngel(0);
+                TurnToAngle(0);
             }
         }
 
@@ -90,13 +90,13 @@ public class WaterMove : MonoBehaviour
                             {
                                 car.CarBody.AddForce(Vector2.right * Smooth);
                             }
-                            GetAngel(30, IsPlayer: false, car: car);
+                            TurnToAngle(30, IsPlayer: false, car: car);
                         }
                         else
                         {
                             car.CarBody.centerOfMass = new Vector3(car.DefaultCenter.x - offset, car.DefaultCenter.y, car.DefaultCenter.z);
                             car.CarBody.AddForce(-Vector2.right * Smooth);
-                            GetAngel(-30, IsPlayer: false, car: car);
+                            TurnToAngle(-30, IsPlayer: false, car: car);
                         }
                         return;
                     }
@@ -106,7 +106,7 @@ public class WaterMove : MonoBehaviour
                     {
                         car.CarBody.AddForce(Vector2.right * Smooth);
                     }
-                    GetAngel(30, IsPlayer: false, car: car);
+                    TurnToAngle(30, IsPlayer: false, car: car);
                 }
                 else
                 {
@@ -116,13 +116,13 @@ public class WaterMove : MonoBehaviour
                     {
                         car.CarBody.AddForce(Vector2.right * Smooth);
                     }
-                    GetAngel(30, IsPlayer: false, car: car);
+                    TurnToAngle(30, IsPlayer: false, car: car);
                 }
             }
             else
             {
                 car.CarBody.centerOfMass = car.DefaultCenter;
-                GetAngel(0, IsPlayer: false, car: car);
+                TurnToAngle(0, IsPlayer: false, car: car);
             }
         }
     }
@@ -145,7 +145,7 @@ public class WaterMove : MonoBehaviour
 
     }
 
-    private void GetAngel(float AngleProple, bool IsPlayer = true, AutoCar car = null)
+    private void TurnToAngle(float targetAngle, bool IsPlayer = true, AutoCar car = null)
     {
         if (IsPlayer)
         {
@@ -157,9 +157,9 @@ public class WaterMove : MonoBehaviour
 
             // Torque is applied only outside a band of plus or minus MaxAngelDis, and grows with
             // the error, e.g. target 30, angle 20, NiuForce 5 gives 50.
-            if (angle > AngleProple + MaxAngelDis || angle < AngleProple - MaxAngelDis)
+            if (angle > targetAngle + MaxAngelDis || angle < targetAngle - MaxAngelDis)
             {
-                CarBody.AddTorque((AngleProple - angle) * NiuForce);
+                CarBody.AddTorque((targetAngle - angle) * NiuForce);
             }
         }
         else
@@ -169,9 +169,9 @@ public class WaterMove : MonoBehaviour
             {
                 angle -= 360;
             }
-            if (angle > AngleProple + MaxAngelDis || angle < AngleProple - MaxAngelDis)
+            if (angle > targetAngle + MaxAngelDis || angle < targetAngle - MaxAngelDis)
             {
-                car.CarBody.AddTorque((AngleProple - angle) * NiuForce);
+                car.CarBody.AddTorque((targetAngle - angle) * NiuForce);
             }
         }
 

@@ -15,7 +15,7 @@ public class jirping : MonoBehaviour
     private TweenScale mTs;
     private TweenAlpha mTa;
 
-    GameObject kunag;
+    GameObject kuang;
 
     //保存展示拍照图片的列表
     private List<UITexture> ShowUiTexturesList = new List<UITexture>();
@@ -23,7 +23,7 @@ public class jirping : MonoBehaviour
     /// <summary>
     /// 获取图片的时候记录已经拍摄过几张图片
     /// </summary>
-    private int i;
+    private int mPictureCount;
 
     string[] TakePhotonMusic = new string[] {
         "camera-shot"
@@ -37,10 +37,10 @@ public class jirping : MonoBehaviour
         mTs = image.GetComponent<TweenScale>();
         mTa = GetComponentInChildren<TweenAlpha>();
         mTa.GetComponent<SpriteRenderer>().sortingOrder = 150;
-        kunag = image.transform.Find("Kuang").gameObject;
+        kuang = image.transform.Find("Kuang").gameObject;
         //设置比例
         image.GetComponent<UITexture>().aspectRatio = Camera.main.aspect;
-        kunag.GetComponent<UITexture>().aspectRatio = Camera.main.aspect;
+        kuang.GetComponent<UITexture>().aspectRatio = Camera.main.aspect;
         //设置UI相片的aspcetratio
         for (int i = 0; i < PictureContains.GetComponentsInChildren<UITexture>().Length; i++)
         {
@@ -79,7 +79,7 @@ public class jirping : MonoBehaviour
         //将当前拍照纹理输送到数组里
         AddUITexture(mTexture);
         //执行展示照片
-        kunag.SetActive(true);
+        kuang.SetActive(true);
         float time = Time.realtimeSinceStartup;
         Time.timeScale = 0;
         while (Time.realtimeSinceStartup - time <= 0.5f)
@@ -95,7 +95,7 @@ public class jirping : MonoBehaviour
         yield return new WaitForSeconds(1f);
         image.mainTexture = null;
         if (!ShowUiTexturesList.Exists(u => u.mainTexture == mTexture)) Destroy(mTexture);
-        kunag.SetActive(false);
+        kuang.SetActive(false);
         mTp.duration = 0.2f;
         mTp.PlayReverse();
         mTp.transform.localScale = Vector3.one;
@@ -135,15 +135,15 @@ public class jirping : MonoBehaviour
     /// </summary>
     private void AddUITexture(Texture2D texture)
     {
-        if (i > 2)
+        if (mPictureCount > 2)
         {
             return;
         }
-        UITexture uit = PictureContains.GetChild(i).GetComponent<UITexture>();
+        UITexture uit = PictureContains.GetChild(mPictureCount).GetComponent<UITexture>();
         uit.mainTexture = texture;
 
         ShowUiTexturesList.Add(uit);
-        i += 1;
+        mPictureCount += 1;
     }
 
     /// <summary>
@@ -151,7 +151,7 @@ public class jirping : MonoBehaviour
     /// </summary>
     public IEnumerator ShowPictures()
     {
-        for (int i = this.i; i < 3; i++)
+        for (int i = mPictureCount; i < 3; i++)
         {
             PictureContains.GetChild(i).gameObject.SetActive(false);
         }
